@@ -1,0 +1,16 @@
+using System.Runtime.CompilerServices;
+using System.Security.Permissions;
+using Microsoft.VisualC;
+
+namespace NativeStandard
+{
+	[DebugInfoInPDB, MiscellaneousBits(64), NativeCppClass]
+	internal struct NativeDataSwap
+	{
+		[SpecialName]
+		public static unsafe void Swap(NativeDataSwap* left, NativeDataSwap* right)
+		{
+			Module1.AssignData(left, right);
+		}
+	}
+}
