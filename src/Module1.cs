@@ -1,9 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
 using ml;
+using NativeStandard;
 
 internal partial class Module1
 {
+    internal static float kh, ko, kl, kb, kc, ke, kd, jy, kn;
+
     internal static void SetHalfScaleFactor()
     {
         Module1.kh = (float)(Module1.ko / 4.0);
@@ -272,7 +275,7 @@ internal partial class Module1
 
     internal unsafe static float DistanceBetween(vector3d* vector, vector3d* v)
     {
-        float result = Module1.SquareRoot(Module1.ov(vector, v));
+        float result = Module1.SquareRoot(Module1.DistanceSquaredBetween(vector, v));
         return result;
     }
 
@@ -374,13 +377,13 @@ internal partial class Module1
 
     internal unsafe static vector3d* ZeroVector(vector3d* vector)
     {
-        Module1.pk(vector);
+        Module1.SetUnitVector(vector);
         return vector;
     }
 
     internal static float ClampFloat(float value, float min_v, float max_v)
     {
-        float result = Module1.pt(Module1.pq(value, min_v), max_v);
+        float result = Module1.MinFloat(Module1.MaxFloat(value, min_v, default(false_type)), max_v, default(false_type));
         return result;
     }
 
@@ -449,5 +452,76 @@ internal partial class Module1
     {
         float result = Module1.SelectByCondition((float)((double)first - (double)second), second, first);
         return result;
+    }
+
+    internal unsafe static void delete(void* block)
+    {
+        Marshal.FreeHGlobal((IntPtr)block);
+    }
+
+    internal unsafe static float DistanceSquaredBetween(vector3d* vector, vector3d* v)
+    {
+        float dx = *(float*)vector - *(float*)v;
+        float dy = *((float*)vector + 1) - *((float*)v + 1);
+        float dz = *((float*)vector + 2) - *((float*)v + 2);
+        float result = (float)((double)dx * (double)dx + (double)dy * (double)dy + (double)dz * (double)dz);
+        return result;
+    }
+
+    internal unsafe static vector3d* SetUnitVector(vector3d* vector)
+    {
+        Module1.SetComponents(vector, 0f, 0f, 0f, 1f);
+        return vector;
+    }
+
+    internal unsafe static vector3d* Interpolate(vector3d* target, float rate, vector3d* v0, vector3d* v1)
+    {
+        *(float*)target = (float)((double)(*(float*)v0) + (double)(*(float*)v1 - *(float*)v0) * (double)rate);
+        *((float*)target + 1) = (float)((double)(*((float*)v0 + 1)) + (double)(*((float*)v1 + 1) - *((float*)v0 + 1)) * (double)rate);
+        *((float*)target + 2) = (float)((double)(*((float*)v0 + 2)) + (double)(*((float*)v1 + 2) - *((float*)v0 + 2)) * (double)rate);
+        return target;
+    }
+
+    internal unsafe static vector3d* Interpolate(vector3d* target, float rate, vector3d* v)
+    {
+        return Module1.Interpolate(target, rate, target, v);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool IsNear(float a, float b, int maxUlps)
+    {
+        int ia = *(int*)&a;
+        int ib = *(int*)&b;
+        if (ia < 0)
+        {
+            ia = int.MinValue - ia;
+        }
+        if (ib < 0)
+        {
+            ib = int.MinValue - ib;
+        }
+        bool result = Math.Abs((long)ia - (long)ib) <= (long)maxUlps;
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNearZero(float a, int maxUlps)
+    {
+        bool result = Module1.AbsoluteValue(a) <= (float)maxUlps * 1.1920929E-07f;
+        return result;
+    }
+
+    internal unsafe static void AssignBk(NativeBlockSwap* left, NativeBlockSwap* right)
+    {
+        NativeBlockSwap temp = *left;
+        *left = *right;
+        *right = temp;
+    }
+
+    internal unsafe static void AssignData(NativeDataSwap* left, NativeDataSwap* right)
+    {
+        NativeDataSwap temp = *left;
+        *left = *right;
+        *right = temp;
     }
 }

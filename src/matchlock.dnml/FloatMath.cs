@@ -5,14 +5,14 @@ namespace Matchlock.Dnml
         public static float Min(float a, float b)
         {
             float _e5;
-            _e5 = Module1.MinFloat(a, b);
+            _e5 = Module1.MinFloat(a, b, default(ml.false_type));
             return _e5;
         }
         
         public static float Max(float a, float b)
         {
             float _e5;
-            _e5 = Module1.MaxFloat(a, b);
+            _e5 = Module1.MaxFloat(a, b, default(ml.false_type));
             return _e5;
         }
         
