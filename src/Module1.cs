@@ -461,10 +461,8 @@ internal partial class Module1
 
     internal unsafe static float DistanceSquaredBetween(vector3d* vector, vector3d* v)
     {
-        float dx = *(float*)vector - *(float*)v;
-        float dy = *((float*)vector + 1) - *((float*)v + 1);
-        float dz = *((float*)vector + 2) - *((float*)v + 2);
-        float result = (float)((double)dx * (double)dx + (double)dy * (double)dy + (double)dz * (double)dz);
+        float* difference = stackalloc float[4];
+        float result = Module1.GetLengthSquared(Module1.SubtractTo((vector3d*)difference, vector, v));
         return result;
     }
 
