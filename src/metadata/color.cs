@@ -23,6 +23,7 @@ namespace Matchlock.Dnml
 		private unsafe void FreeNative()
 		{
 			Module1.delete(impl_);
+			impl_ = null;
 		}
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -193,6 +194,7 @@ namespace Matchlock.Dnml
 		private unsafe void FreeNative()
 		{
 			Module1.delete(impl_);
+			impl_ = null;
 		}
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)

@@ -48,6 +48,27 @@ public class ObjectTests
 		Assert.False(rgba.Equals(new color_rgba(0.5f, 0.2f, 0.3f, 0.4f)));
 	}
 
+	[Fact]
+	public unsafe void DisposeTwiceFreesOnce()
+	{
+		vector3d v = new vector3d();
+		v.Dispose();
+		Assert.True(v.impl_ == null);
+		v.Dispose();
+		matrix44 m = new matrix44();
+		m.Dispose();
+		Assert.True(m.impl_ == null);
+		m.Dispose();
+		color_argb argb = new color_argb();
+		argb.Dispose();
+		Assert.True(argb.impl_ == null);
+		argb.Dispose();
+		color_rgba rgba = new color_rgba();
+		rgba.Dispose();
+		Assert.True(rgba.impl_ == null);
+		rgba.Dispose();
+	}
+
 	[Theory, MemberData(nameof(Values))]
 	public void BinaryFormatterRoundTrip(object value)
 	{
