@@ -1,55 +1,352 @@
+using Matchlock.Dnml;
+using System;
+using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using System.Security.Permissions;
+using System.Xml.Serialization;
 
 namespace Matchlock.Dnml
 {
-	public partial class color_argb
+	/// <summary>This object provides color an ARGB color management.</summary>
+	[Serializable]
+	public partial class color_argb : ISerializable, IDisposable
 	{
-		public unsafe color_argb(float a, float r, float g, float b)
+		[NonSerialized, XmlIgnore]
+		public unsafe ml.ColorA* impl_;
+
+		private void DisposeManaged()
 		{
-			this.impl_ = (ml.ColorA*)Marshal.AllocHGlobal(sizeof(ml.ColorA));
-			Module1.ConstructColorA(this.impl_, a, r, g, b);
+			FreeNative();
 		}
 
-		public unsafe color_argb()
+		private unsafe void FreeNative()
 		{
-			this.impl_ = (ml.ColorA*)Marshal.AllocHGlobal(sizeof(ml.ColorA));
-			Module1.ClearColorA(this.impl_);
+			Module1.delete(impl_);
+			impl_ = null;
 		}
 
-		protected color_argb(SerializationInfo info, StreamingContext context)
-			: this(info.GetSingle("A"), info.GetSingle("R"), info.GetSingle("G"), info.GetSingle("B"))
+		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
+			float blue;
+			float green;
+			float red;
+			float alpha = this.Alpha;
+			info.AddValue("A", this.Alpha, alpha.GetType());
+			red = this.Red;
+			info.AddValue("R", this.Red, red.GetType());
+			green = this.Green;
+			info.AddValue("G", this.Green, green.GetType());
+			blue = this.Blue;
+			info.AddValue("B", this.Blue, blue.GetType());
 		}
 
-		~color_argb()
+		[return: MarshalAs(UnmanagedType.U1)]
+		public override bool Equals(object obj)
 		{
-			this.Dispose(false);
+			color_argb other = null;
+			if (obj == null)
+			{
+				return false;
+			}
+			other = obj as color_argb;
+			if (other == null)
+			{
+				return false;
+			}
+			if ((double)this.Alpha != (double)other.Alpha || (double)this.Red != (double)other.Red || (double)this.Green != (double)other.Green || (double)this.Blue != (double)other.Blue)
+			{
+				return false;
+			}
+			return true;
+		}
+
+		public color_argb clone()
+		{
+			color_argb result = new color_argb(this.Alpha, this.Red, this.Green, this.Blue);
+			return result;
+		}
+
+		public color_argb copy(color_argb dst)
+		{
+			dst.Alpha = this.Alpha;
+			dst.Red = this.Red;
+			dst.Green = this.Green;
+			dst.Blue = this.Blue;
+			return this;
+		}
+
+		public unsafe color_argb Assign(float a, float r, float g, float b)
+		{
+			Module1.SetColorA(this.impl_, a, r, g, b);
+			return this;
+		}
+
+		[XmlAttribute("B")]
+		public unsafe float Blue
+		{
+			get
+			{
+				return *(float*)((byte*)this.impl_ + 12);
+			}
+			set
+			{
+				*(float*)((byte*)this.impl_ + 12) = value;
+			}
+		}
+
+		[XmlAttribute("G")]
+		public unsafe float Green
+		{
+			get
+			{
+				return *(float*)((byte*)this.impl_ + 8);
+			}
+			set
+			{
+				*(float*)((byte*)this.impl_ + 8) = value;
+			}
+		}
+
+		[XmlAttribute("R")]
+		public unsafe float Red
+		{
+			get
+			{
+				return *(float*)((byte*)this.impl_ + 4);
+			}
+			set
+			{
+				*(float*)((byte*)this.impl_ + 4) = value;
+			}
+		}
+
+		[XmlAttribute("A")]
+		public unsafe float Alpha
+		{
+			get
+			{
+				return *(float*)this.impl_;
+			}
+			set
+			{
+				*(float*)this.impl_ = value;
+			}
+		}
+
+		public unsafe float Component(int index)
+		{
+			return *(float*)((byte*)this.impl_ + (long)index * 4 / 1);
+		}
+
+		public unsafe void set_v(int index, float v)
+		{
+			*(float*)((byte*)this.impl_ + (long)index * 4 / 1) = v;
+		}
+
+		public unsafe void* Impl
+		{
+			get
+			{
+				return this.impl_;
+			}
+		}
+
+		public static int element_size
+		{
+			get
+			{
+				return 4;
+			}
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (!disposing)
+			{
+				this.FreeNative();
+			}
+			else
+			{
+				this.DisposeManaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
 		}
 	}
 
-	public partial class color_rgba
+	/// <summary>This object provides color an RGBA color management.</summary>
+	[Serializable]
+	public partial class color_rgba : ISerializable, IDisposable
 	{
-		public unsafe color_rgba(float r, float g, float b, float a)
+		[NonSerialized, XmlIgnore]
+		public unsafe ml.ColorB* impl_;
+
+		private void DisposeManaged()
 		{
-			this.impl_ = (ml.ColorB*)Marshal.AllocHGlobal(sizeof(ml.ColorB));
-			Module1.ConstructColorB(this.impl_, r, g, b, a);
+			FreeNative();
 		}
 
-		public unsafe color_rgba()
+		private unsafe void FreeNative()
 		{
-			this.impl_ = (ml.ColorB*)Marshal.AllocHGlobal(sizeof(ml.ColorB));
-			Module1.ClearColorB(this.impl_);
+			Module1.delete(impl_);
+			impl_ = null;
 		}
 
-		protected color_rgba(SerializationInfo info, StreamingContext context)
-			: this(info.GetSingle("R"), info.GetSingle("G"), info.GetSingle("B"), info.GetSingle("A"))
+		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
+			float blue;
+			float green;
+			float red;
+			float alpha = this.Alpha;
+			info.AddValue("A", this.Alpha, alpha.GetType());
+			red = this.Red;
+			info.AddValue("R", this.Red, red.GetType());
+			green = this.Green;
+			info.AddValue("G", this.Green, green.GetType());
+			blue = this.Blue;
+			info.AddValue("B", this.Blue, blue.GetType());
 		}
 
-		~color_rgba()
+		[return: MarshalAs(UnmanagedType.U1)]
+		public override bool Equals(object obj)
 		{
-			this.Dispose(false);
+			color_rgba other = null;
+			if (obj == null)
+			{
+				return false;
+			}
+			other = obj as color_rgba;
+			if (other == null)
+			{
+				return false;
+			}
+			if ((double)this.Alpha != (double)other.Alpha || (double)this.Red != (double)other.Red || (double)this.Green != (double)other.Green || (double)this.Blue != (double)other.Blue)
+			{
+				return false;
+			}
+			return true;
+		}
+
+		public color_rgba clone()
+		{
+			color_rgba result = new color_rgba(this.Red, this.Green, this.Blue, this.Alpha);
+			return result;
+		}
+
+		public color_rgba copy(color_rgba dst)
+		{
+			dst.Red = this.Red;
+			dst.Green = this.Green;
+			dst.Blue = this.Blue;
+			dst.Alpha = this.Alpha;
+			return this;
+		}
+
+		public unsafe color_rgba Assign(float r, float g, float b, float a)
+		{
+			Module1.SetColorB(this.impl_, r, g, b, a);
+			return this;
+		}
+
+		[XmlAttribute("B")]
+		public unsafe float Blue
+		{
+			get
+			{
+				return *(float*)((byte*)this.impl_ + 8);
+			}
+			set
+			{
+				*(float*)((byte*)this.impl_ + 8) = value;
+			}
+		}
+
+		[XmlAttribute("G")]
+		public unsafe float Green
+		{
+			get
+			{
+				return *(float*)((byte*)this.impl_ + 4);
+			}
+			set
+			{
+				*(float*)((byte*)this.impl_ + 4) = value;
+			}
+		}
+
+		[XmlAttribute("R")]
+		public unsafe float Red
+		{
+			get
+			{
+				return *(float*)this.impl_;
+			}
+			set
+			{
+				*(float*)this.impl_ = value;
+			}
+		}
+
+		[XmlAttribute("A")]
+		public unsafe float Alpha
+		{
+			get
+			{
+				return *(float*)((byte*)this.impl_ + 12);
+			}
+			set
+			{
+				*(float*)((byte*)this.impl_ + 12) = value;
+			}
+		}
+
+		public unsafe float Component(int index)
+		{
+			return *(float*)((byte*)this.impl_ + (long)index * 4 / 1);
+		}
+
+		public unsafe void set_v(int index, float v)
+		{
+			*(float*)((byte*)this.impl_ + (long)index * 4 / 1) = v;
+		}
+
+		public unsafe void* Impl
+		{
+			get
+			{
+				return this.impl_;
+			}
+		}
+
+		public static int element_size
+		{
+			get
+			{
+				return 4;
+			}
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (!disposing)
+			{
+				this.FreeNative();
+			}
+			else
+			{
+				this.DisposeManaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
 		}
 	}
 }
