@@ -28,17 +28,10 @@ namespace Matchlock.Dnml
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			float blue;
-			float green;
-			float red;
-			float alpha = this.Alpha;
-			info.AddValue("A", this.Alpha, alpha.GetType());
-			red = this.Red;
-			info.AddValue("R", this.Red, red.GetType());
-			green = this.Green;
-			info.AddValue("G", this.Green, green.GetType());
-			blue = this.Blue;
-			info.AddValue("B", this.Blue, blue.GetType());
+			info.AddValue("A", this.Alpha);
+			info.AddValue("R", this.Red);
+			info.AddValue("G", this.Green);
+			info.AddValue("B", this.Blue);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -199,17 +192,10 @@ namespace Matchlock.Dnml
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			float blue;
-			float green;
-			float red;
-			float alpha = this.Alpha;
-			info.AddValue("A", this.Alpha, alpha.GetType());
-			red = this.Red;
-			info.AddValue("R", this.Red, red.GetType());
-			green = this.Green;
-			info.AddValue("G", this.Green, green.GetType());
-			blue = this.Blue;
-			info.AddValue("B", this.Blue, blue.GetType());
+			info.AddValue("A", this.Alpha);
+			info.AddValue("R", this.Red);
+			info.AddValue("G", this.Green);
+			info.AddValue("B", this.Blue);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -27,53 +27,22 @@ namespace Matchlock.Dnml
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			float value33;
-			float value32;
-			float value31;
-			float value30;
-			float value23;
-			float value22;
-			float value21;
-			float value20;
-			float value13;
-			float value12;
-			float value11;
-			float value10;
-			float value03;
-			float value02;
-			float value01;
-			float value00 = this.M00;
-			info.AddValue("M00", this.M00, value00.GetType());
-			value01 = this.M01;
-			info.AddValue("M01", this.M01, value01.GetType());
-			value02 = this.M02;
-			info.AddValue("M02", this.M02, value02.GetType());
-			value03 = this.M03;
-			info.AddValue("M03", this.M03, value03.GetType());
-			value10 = this.M10;
-			info.AddValue("M10", this.M10, value10.GetType());
-			value11 = this.M11;
-			info.AddValue("M11", this.M11, value11.GetType());
-			value12 = this.M12;
-			info.AddValue("M12", this.M12, value12.GetType());
-			value13 = this.M13;
-			info.AddValue("M13", this.M13, value13.GetType());
-			value20 = this.M20;
-			info.AddValue("M20", this.M20, value20.GetType());
-			value21 = this.M21;
-			info.AddValue("M21", this.M21, value21.GetType());
-			value22 = this.M22;
-			info.AddValue("M22", this.M22, value22.GetType());
-			value23 = this.M23;
-			info.AddValue("M23", this.M23, value23.GetType());
-			value30 = this.M30;
-			info.AddValue("M30", this.M30, value30.GetType());
-			value31 = this.M31;
-			info.AddValue("M31", this.M31, value31.GetType());
-			value32 = this.M32;
-			info.AddValue("M32", this.M32, value32.GetType());
-			value33 = this.M33;
-			info.AddValue("M33", this.M33, value33.GetType());
+			info.AddValue("M00", this.M00);
+			info.AddValue("M01", this.M01);
+			info.AddValue("M02", this.M02);
+			info.AddValue("M03", this.M03);
+			info.AddValue("M10", this.M10);
+			info.AddValue("M11", this.M11);
+			info.AddValue("M12", this.M12);
+			info.AddValue("M13", this.M13);
+			info.AddValue("M20", this.M20);
+			info.AddValue("M21", this.M21);
+			info.AddValue("M22", this.M22);
+			info.AddValue("M23", this.M23);
+			info.AddValue("M30", this.M30);
+			info.AddValue("M31", this.M31);
+			info.AddValue("M32", this.M32);
+			info.AddValue("M33", this.M33);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -28,17 +28,10 @@ namespace Matchlock.Dnml
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			float w;
-			float z;
-			float y;
-			float x = this.X;
-			info.AddValue("X", this.X, x.GetType());
-			y = this.Y;
-			info.AddValue("Y", this.Y, y.GetType());
-			z = this.Z;
-			info.AddValue("Z", this.Z, z.GetType());
-			w = this.W;
-			info.AddValue("W", this.W, w.GetType());
+			info.AddValue("X", this.X);
+			info.AddValue("Y", this.Y);
+			info.AddValue("Z", this.Z);
+			info.AddValue("W", this.W);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
