@@ -82,7 +82,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static vector3d* ConvertRadiansToDegreesVector(vector3d* source, vector3d* target)
+    internal unsafe static vector3d* ConvertDegreesToRadiansVector(vector3d* source, vector3d* target)
     {
         Module1.SetComponentsAndReturn(target, Module1.DegreesToRadians(*(float*)source), Module1.DegreesToRadians(*((float*)source + 1)), Module1.DegreesToRadians(*((float*)source + 2)), *((float*)source + 3));
         return target;
@@ -94,13 +94,13 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static vector3d* ConvertDegreesToRadiansVector(vector3d* source, vector3d* target)
+    internal unsafe static vector3d* ConvertRadiansToDegreesVector(vector3d* source, vector3d* target)
     {
         Module1.SetComponentsAndReturn(target, Module1.RadiansToDegrees(*(float*)source), Module1.RadiansToDegrees(*((float*)source + 1)), Module1.RadiansToDegrees(*((float*)source + 2)), *((float*)source + 3));
         return target;
     }
 
-    internal unsafe static vector3d* MultiplyScaled(vector3d* target, vector3d* v, float f)
+    internal unsafe static vector3d* DivideScalar(vector3d* target, vector3d* v, float f)
     {
         float factor = Module1.ReciprocalFloat(f);
         *(float*)target = (float)((double)(*(float*)v) * (double)factor);
@@ -109,7 +109,7 @@ internal partial class Module1
         return target;
     }
 
-    internal unsafe static vector3d* ScaleInPlace(vector3d* target, float f)
+    internal unsafe static vector3d* DivideScalarInPlace(vector3d* target, float f)
     {
         float factor = Module1.ReciprocalFloat(f);
         *(float*)target *= factor;
@@ -118,7 +118,7 @@ internal partial class Module1
         return target;
     }
 
-    internal unsafe static vector3d* MultiplyComponents(vector3d* target, vector3d* v0, vector3d* v1)
+    internal unsafe static vector3d* DivideTo(vector3d* target, vector3d* v0, vector3d* v1)
     {
         *(float*)target = (float)((double)(*(float*)v0) * (double)Module1.ReciprocalFloat(*(float*)v1));
         *((float*)target + 1) = (float)((double)(*((float*)v0 + 1)) * (double)Module1.ReciprocalFloat(*((float*)v1 + 1)));
@@ -126,7 +126,7 @@ internal partial class Module1
         return target;
     }
 
-    internal unsafe static vector3d* MultiplyInPlace(vector3d* target, vector3d* v)
+    internal unsafe static vector3d* DivideInPlace(vector3d* target, vector3d* v)
     {
         *(float*)target = (float)((double)(*(float*)target) * (double)Module1.ReciprocalFloat(*(float*)v));
         *((float*)target + 1) = (float)((double)(*((float*)target + 1)) * (double)Module1.ReciprocalFloat(*((float*)v + 1)));

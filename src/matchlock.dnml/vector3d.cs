@@ -216,25 +216,25 @@ namespace Matchlock.Dnml
 
 		public unsafe vector3d div(vector3d v, float f)
 		{
-			Module1.MultiplyScaled(this.impl_, v.impl_, f);
+			Module1.DivideScalar(this.impl_, v.impl_, f);
 			return this;
 		}
 
 		public unsafe vector3d div(float f)
 		{
-			Module1.ScaleInPlace(this.impl_, f);
+			Module1.DivideScalarInPlace(this.impl_, f);
 			return this;
 		}
 
 		public unsafe vector3d div(vector3d v0, vector3d v1)
 		{
-			Module1.MultiplyComponents(this.impl_, v0.impl_, v1.impl_);
+			Module1.DivideTo(this.impl_, v0.impl_, v1.impl_);
 			return this;
 		}
 
 		public unsafe vector3d div(vector3d v)
 		{
-			Module1.MultiplyInPlace(this.impl_, v.impl_);
+			Module1.DivideInPlace(this.impl_, v.impl_);
 			return this;
 		}
 
