@@ -526,12 +526,12 @@ namespace Matchlock.Dnml
 
 		public unsafe float m(int row_index, int column_index)
 		{
-			return *(float*)((byte*)this.impl_ + (long)row_index * 16 / 1 + (long)column_index * 4 / 1);
+			return *((float*)this.impl_ + row_index * 4 + column_index);
 		}
 
 		public unsafe float Element(int index)
 		{
-			return *(float*)((byte*)this.impl_ + (long)index * 4 / 1);
+			return *((float*)this.impl_ + index);
 		}
 
 		public unsafe void* Impl

@@ -304,12 +304,12 @@ namespace Matchlock.Dnml
 
 		public unsafe float Component(int index)
 		{
-			return *(float*)((byte*)this.impl_ + (long)index * 4 / 1);
+			return *((float*)this.impl_ + index);
 		}
 
 		public unsafe void set_v(int index, float v)
 		{
-			*(float*)((byte*)this.impl_ + (long)index * 4 / 1) = v;
+			*((float*)this.impl_ + index) = v;
 		}
 
 		public unsafe void* Impl
