@@ -50,8 +50,7 @@ internal partial class Module1
         *((float*)d + 1) = g;
         *((float*)d + 2) = b;
         *((float*)d + 3) = a;
-        ColorB* result = d;
-        return result;
+        return d;
     }
 
     internal unsafe static ColorB* ConstructColorB(ColorB* d, float r, float g, float b, float a)
@@ -66,8 +65,7 @@ internal partial class Module1
         *((float*)d + 1) = r;
         *((float*)d + 2) = g;
         *((float*)d + 3) = b;
-        ColorA* result = d;
-        return result;
+        return d;
     }
 
     internal unsafe static ColorA* ConstructColorA(ColorA* d, float a, float r, float g, float b)
@@ -288,7 +286,7 @@ internal partial class Module1
     internal unsafe static vector3d* ScaleToLength(vector3d* vector, float length)
     {
         float factor = Module1.GetLength(vector);
-        if (factor > (float)0.0)
+        if (factor > 0f)
         {
             factor = Module1.DivideFloat(length, factor);
             *(float*)vector = (float)((double)(*(float*)vector) * (double)factor);
@@ -328,10 +326,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static float SquareRootFloat(float _X)
+    internal static float SquareRootFloat(float value)
     {
-        float root = (float)Math.Sqrt((double)_X);
-        return root;
+        return (float)Math.Sqrt(value);
     }
 
     internal static float SquareRoot(float value)
@@ -349,7 +346,7 @@ internal partial class Module1
     internal unsafe static vector3d* NormalizeInPlace(vector3d* vector)
     {
         float lengthSquared = Module1.GetLengthSquared(vector);
-        if (lengthSquared > (float)0.0)
+        if (lengthSquared > 0f)
         {
             float factor = Module1.InverseSquareRoot(lengthSquared);
             *(float*)vector = (float)((double)(*(float*)vector) * (double)factor);
@@ -365,8 +362,7 @@ internal partial class Module1
         *((float*)vector + 1) = y;
         *((float*)vector + 2) = z;
         *((float*)vector + 3) = w;
-        vector3d* result = vector;
-        return result;
+        return vector;
     }
 
     internal unsafe static vector3d* SetComponentsAndReturn(vector3d* vector, float x, float y, float z, float w)
@@ -416,7 +412,7 @@ internal partial class Module1
     internal static float AbsoluteValue(float value)
     {
         float absolute;
-        if (value < (float)0.0)
+        if (value < 0f)
         {
             absolute = -value;
         }
@@ -424,8 +420,7 @@ internal partial class Module1
         {
             absolute = value;
         }
-        float result = absolute;
-        return result;
+        return absolute;
     }
 
     internal static float MaxFloat(float first, float second, false_type tag)
