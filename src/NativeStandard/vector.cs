@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using System.Security.Permissions;
 using Microsoft.VisualC;
 
 namespace NativeStandard

@@ -1,8 +1,6 @@
-using Matchlock.Dnml;
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using System.Security.Permissions;
 using System.Xml.Serialization;
 
 namespace Matchlock.Dnml

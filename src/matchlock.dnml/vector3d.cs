@@ -1,9 +1,6 @@
-using Matchlock.Dnml;
 using System;
-using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using System.Security.Permissions;
 using System.Xml.Serialization;
 
 namespace Matchlock.Dnml
