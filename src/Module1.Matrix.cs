@@ -44,22 +44,22 @@ internal partial class Module1
 
     internal unsafe static matrix44* SetRotationX(matrix44* m, float r)
     {
-        float c = (float)Math.Cos((double)r);
-        float s = (float)Math.Sin((double)r);
+        float c = (float)Math.Cos(r);
+        float s = (float)Math.Sin(r);
         return Module1.SetElements(m, 1f, 0f, 0f, 0f, 0f, c, s, 0f, 0f, -s, c, 0f, 0f, 0f, 0f, 1f);
     }
 
     internal unsafe static matrix44* SetRotationY(matrix44* m, float r)
     {
-        float c = (float)Math.Cos((double)r);
-        float s = (float)Math.Sin((double)r);
+        float c = (float)Math.Cos(r);
+        float s = (float)Math.Sin(r);
         return Module1.SetElements(m, c, 0f, -s, 0f, 0f, 1f, 0f, 0f, s, 0f, c, 0f, 0f, 0f, 0f, 1f);
     }
 
     internal unsafe static matrix44* SetRotationZ(matrix44* m, float r)
     {
-        float c = (float)Math.Cos((double)r);
-        float s = (float)Math.Sin((double)r);
+        float c = (float)Math.Cos(r);
+        float s = (float)Math.Sin(r);
         return Module1.SetElements(m, c, s, 0f, 0f, -s, c, 0f, 0f, 0f, 0f, 1f, 0f, 0f, 0f, 0f, 1f);
     }
 
@@ -70,8 +70,8 @@ internal partial class Module1
         float x = a[0];
         float y = a[1];
         float z = a[2];
-        float c = (float)Math.Cos((double)r);
-        float s = (float)Math.Sin((double)r);
+        float c = (float)Math.Cos(r);
+        float s = (float)Math.Sin(r);
         float t = 1f - c;
         return Module1.SetElements(m, t * x * x + c, t * x * y + s * z, t * x * z - s * y, 0f, t * x * y - s * z, t * y * y + c, t * y * z + s * x, 0f, t * x * z + s * y, t * y * z - s * x, t * z * z + c, 0f, 0f, 0f, 0f, 1f);
     }
@@ -207,7 +207,7 @@ internal partial class Module1
                 t[row * 4 + column] = (float)sum;
             }
         }
-        Buffer.MemoryCopy(t, m, 64, 64);
+        Buffer.MemoryCopy(t, m, sizeof(matrix44), sizeof(matrix44));
         return m;
     }
 
@@ -267,7 +267,7 @@ internal partial class Module1
                 }
             }
         }
-        Buffer.MemoryCopy(b, m, 64, 64);
+        Buffer.MemoryCopy(b, m, sizeof(matrix44), sizeof(matrix44));
         return m;
     }
 
