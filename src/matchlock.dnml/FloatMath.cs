@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 namespace Matchlock.Dnml
 {
     public class FloatMath
@@ -17,7 +19,7 @@ namespace Matchlock.Dnml
             return Module1.ClampFloat(a, min, max);
         }
         
-        [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+        [return: MarshalAs(UnmanagedType.U1)]
         public static bool is_between(float a, float min, float max)
         {
             return Module1.IsInRange(a, min, max);
@@ -63,13 +65,13 @@ namespace Matchlock.Dnml
             return Module1.DegreesToRadians(a);
         }
 
-        [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+        [return: MarshalAs(UnmanagedType.U1)]
         public static bool is_near_zero(float a, int maxUlps)
         {
             return Module1.IsNearZero(a, maxUlps);
         }
         
-        [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+        [return: MarshalAs(UnmanagedType.U1)]
         public bool is_near(float a, float b, int maxUlps)
         {
             return Module1.IsNear(a, b, maxUlps);
